@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using EViewsEdx;
 using GARRALIN.DataInsight.Database.Edx.Configuration;
 using GARRALIN.DataInsight.Database.Edx.Contracts;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace GARRALIN.DataInsight.Database.Edx
 {

@@ -14,7 +14,7 @@ using GARRALIN.DataInsight.Database.Edx.Configuration;
 using GARRALIN.DataInsight.Database.Edx.Contracts;
 using GARRALIN.DataInsight.Database.Edx.Magellan;
 using GARRALIN.DataInsight.Database.Edx.Translators;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Windows.Threading;
 
 namespace GARRALIN.DataInsight.Database.Edx

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 using EViewsEdx;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace GARRALIN.DataInsight.Database.Edx
 {

@@ -2,8 +2,10 @@ using GARRALIN.DataInsight.Database.Edx.Configuration;
 using GARRALIN.DataInsight.Database.Edx.Configuration.Services;
 using GARRALIN.DataInsight.Database.Edx.Contracts;
 using GARRALIN.DataInsight.Database.Edx.Translators;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
+using Unity.Lifetime;
+using Unity.ServiceLocation;
 
 namespace GARRALIN.DataInsight.Database.Edx
 {

@@ -58,7 +58,7 @@ namespace GARRALIN.DataInsight.Database.Edx
 			}
 
 			var item = seriesQuery[0];
-			if (item.Status == SeriesStatus.OK)
+			if (item.Status == SeriesStatus.Ok)
 			{
 				attr = _attributeTranslator.ToEViews(item.Series, item.SyncTime, startDate, endDate);
 				if (readValues)
@@ -147,7 +147,7 @@ namespace GARRALIN.DataInsight.Database.Edx
 			for (int itemIndex = 0; itemIndex < seriesQuery.Length; itemIndex++)
 			{
 				var item = seriesQuery[itemIndex];
-				if (item.Status == SeriesStatus.OK)
+				if (item.Status == SeriesStatus.Ok)
 				{
 					attrResults[itemIndex] = _attributeTranslator.ToEViews(item.Series, item.SyncTime, startDate, endDate);
 					if (readValues)

@@ -1,0 +1,8 @@
+namespace GARRALIN.DataInsight.Database.Edx.Configuration
+{
+    public enum ConfigIssueRank
+    {
+        Error,
+        Warning
+    }
+}

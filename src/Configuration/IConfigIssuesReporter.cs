@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace GARRALIN.DataInsight.Database.Edx.Configuration
+{
+    public interface IConfigIssuesReporter
+    {
+        void Report(IList<IConfigIssue> issues);
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace GARRALIN.DataInsight.Database.Edx.Contracts
+{
+    [DataContract]
+    public class EdxSetContextResult
+    {
+        [DataMember]
+        public string ErrorMessage { get; set; }
+
+        [DataMember]
+        public Exception Exception { get; set; }
+    }
+}
