@@ -99,7 +99,12 @@ namespace GARRALIN.DataInsight.Database.Edx.Tests
         public void BrowserStartsForTheUserAndIsToldToClose()
         {
             var log = Path.Combine(PathRetriever.GetExeDir(), "EViewsDataNavigation.log");
-            File.Delete(log);
+            do
+            {
+                // Waits out the close messages of earlier tests' databases.
+                File.Delete(log);
+                Thread.Sleep(1000);
+            } while (File.Exists(log));
             IDatabase db = _db;
             var names = "";
             var browser = (DbBrowser)db.SearchByBrowser(null, ref names);

@@ -23,11 +23,12 @@ namespace GARRALIN.DataInsight.Database.Edx.Translators
             if (igiId.Bank.IsNotBlank())
                 id = igiId.Bank + "\\";
             id += igiId.Mnemonic;
-            if (igiId.Version.IsNotBlank())
-                id += ("." + igiId.Version);
             // A blank version with a non-default type gives "MNEM..TYPE", which still splits back
             // into the right positions.
-            if (igiId.SeriesType.IsNotBlank() && igiId.SeriesType != _settings.DefaultSeriesType)
+            var withType = igiId.SeriesType.IsNotBlank() && igiId.SeriesType != _settings.DefaultSeriesType;
+            if (igiId.Version.IsNotBlank() || withType)
+                id += ("." + igiId.Version);
+            if (withType)
                 id += ("." + igiId.SeriesType);
             if (includeRevision && igiId.SyncTime != null)
                 id += ("#" + igiId.SyncTime.Value.ToString(_settings.RevisionFormat));
