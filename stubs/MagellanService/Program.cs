@@ -3,7 +3,8 @@
 using System;
 using System.IO;
 using System.Threading;
-using System.Xml;
+using GARRALIN.DataInsight.Database.Edx.Configuration;
+using GARRALIN.DataInsight.Database.Edx.Configuration.Services;
 
 namespace MagellanService
 {
@@ -22,11 +23,7 @@ namespace MagellanService
         {
             var dir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
             if (url == null)
-            {
-                var config = new XmlDocument();
-                config.Load(Path.Combine(dir, "EnvironmentConfig.Local.xml"));
-                url = config.DocumentElement["MagellanApiServiceUrl"].InnerText;
-            }
+                url = new ConfigSerializer<EnvironmentConfig>().Deserialize(File.ReadAllText(Path.Combine(dir, "EnvironmentConfig.Local.xml"))).MagellanApiServiceUrl;
             var server = new MagellanServer(MagellanData.Load(Path.Combine(dir, "MagellanData.xml")));
             server.Start(url);
             Console.WriteLine("Magellan stand-in listening on " + url);

@@ -32,10 +32,14 @@ namespace GARRALIN.DataInsight.Database.Edx.Configuration.Services
             }
         }
 
-        protected static void ErrorIfBlank(string value, string name, string fileName, IList<IConfigIssue> issues)
+        /// <summary>
+        /// Adds an error for a blank value and tells whether it was blank.
+        /// </summary>
+        protected static bool ErrorIfBlank(string value, string name, string fileName, IList<IConfigIssue> issues)
         {
-            if (value.IsBlank())
-                issues.Add(new ConfigIssue(ConfigIssueRank.Error, name + " is blank in " + fileName));
+            if (value.IsNotBlank()) return false;
+            issues.Add(new ConfigIssue(ConfigIssueRank.Error, name + " is blank in " + fileName));
+            return true;
         }
     }
 }

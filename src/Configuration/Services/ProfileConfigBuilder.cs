@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GARRALIN.DataInsight.Database.Edx.Contracts;
 
 namespace GARRALIN.DataInsight.Database.Edx.Configuration.Services
 {
@@ -19,8 +18,7 @@ namespace GARRALIN.DataInsight.Database.Edx.Configuration.Services
         {
             var config = Read(FileName, issues);
             if (config == null) return null;
-            ErrorIfBlank(config.Environment, "Environment", FileName, issues);
-            return config.Environment.IsBlank() ? null : config;
+            return ErrorIfBlank(config.Environment, "Environment", FileName, issues) ? null : config;
         }
     }
 }
