@@ -344,7 +344,7 @@ namespace GARRALIN.DataInsight.Database.Edx
 			{
 				Process currentProcess = Process.GetCurrentProcess();
 
-				ShowWindowAsync(currentProcess.MainWindowHandle, SW_SHOW);
+				ShowWindowAsync(currentProcess.MainWindowHandle, SW_SHOWNORMAL);
 				SetForegroundWindow(currentProcess.MainWindowHandle);
 			}
 			catch (Exception e)
