@@ -27,7 +27,6 @@ namespace GARRALIN.DataInsight.Database.Edx
 	public class Db : IDatabase
 	{
 		private const int SW_SHOWNORMAL = 1;
-		private const int SW_SHOW = 5;
 		private ServiceHost _serviceHost;
 		private ServiceGARRALINDatabaseEdx _service;
 		private ITimeSeriesCollection _lastSearch;
@@ -139,7 +138,7 @@ namespace GARRALIN.DataInsight.Database.Edx
 			// The cache lookup may fill a blank series type on seriesId, so it has to run before
 			// the read.
 			IgiSeriesIdForRefresh seriesId = _identityTranslator.ToIgi(objectId, destFreqInfo);
-			EViewsTimeSeries seriesFromCache = CheckAndMergeWithCache(objectId, seriesId);
+			CheckAndMergeWithCache(objectId, seriesId);
 
 			DateTime? startDate; DateTime? endDate;
 			// The date range comes from the second and third space-separated tokens of
@@ -179,7 +178,7 @@ namespace GARRALIN.DataInsight.Database.Edx
 			{
 				string objectId = objectIdStrings[i];
 				IgiSeriesIdForRefresh seriesId = _identityTranslator.ToIgi(objectId, freqInfoStrings[i]);
-				EViewsTimeSeries seriesFromCache = CheckAndMergeWithCache(objectId, seriesId);
+				CheckAndMergeWithCache(objectId, seriesId);
 				seriesIds[i] = seriesId;
 			}
 
@@ -387,7 +386,7 @@ namespace GARRALIN.DataInsight.Database.Edx
 					SendTimeout = TimeSpan.FromMinutes(30),
 					ReceiveTimeout = TimeSpan.MaxValue,
 					CloseTimeout = TimeSpan.FromMinutes(30),
-					MaxReceivedMessageSize = 2147483647, // Int32.MaxValue is the largest allowable
+					MaxReceivedMessageSize = Int32.MaxValue, // Int32.MaxValue is the largest allowable
 					MaxBufferSize = Int32.MaxValue, // Int32.MaxValue is the largest allowable
 					MaxBufferPoolSize = 20000000,
 					ReaderQuotas = new XmlDictionaryReaderQuotas
