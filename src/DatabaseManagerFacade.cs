@@ -195,7 +195,7 @@ namespace GARRALIN.DataInsight.Database.Edx
 
         private ProxyConfig HttpProxyConfig()
         {
-            var result = new ProxyConfig
+            return new ProxyConfig
             {
                 ProxyUseProxy = _configProvider.CommonConfig.UseProxy,
                 ProxyDetectProxy = _configProvider.CommonConfig.DetectProxySettings,
@@ -205,7 +205,6 @@ namespace GARRALIN.DataInsight.Database.Edx
                 ProxyPassword = _configProvider.CommonConfig.ProxySettings.Password,
                 IxbetroSupport = true
             };
-            return result;
         }
     }
 }

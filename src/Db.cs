@@ -381,7 +381,7 @@ namespace GARRALIN.DataInsight.Database.Edx
 		{
 			// source http://wcfsecurityguide.codeplex.com/releases/view/40390#DownloadId=127672
 			// see section Configuring WCF Services to Accept Large Messages Safely
-			NetNamedPipeBinding result = new NetNamedPipeBinding
+			return new NetNamedPipeBinding
 				{
 					SendTimeout = TimeSpan.FromMinutes(30),
 					ReceiveTimeout = TimeSpan.MaxValue,
@@ -398,7 +398,6 @@ namespace GARRALIN.DataInsight.Database.Edx
 							MaxStringContentLength = 20000000
 						}
 				};
-			return result;
 		}
 
 		private static void GetDatePeriod(string destFreqInfo, out DateTime? startDate, out DateTime? endDate)

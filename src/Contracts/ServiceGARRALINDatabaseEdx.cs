@@ -125,7 +125,7 @@ namespace GARRALIN.DataInsight.Database.Edx.Contracts
                 var ewTimeSeries = new EViewsTimeSeries
                                    {
                                        ObjectId = eViewsTimeSeriesDto.EViewsId,
-                                       Attributes = (object[,])eViewsTimeSeriesDto.Attributes.ToBiArray(),
+                                       Attributes = eViewsTimeSeriesDto.Attributes.ToBiArray(),
                                        Values = null,
                                        SeriesType = eViewsTimeSeriesDto.SeriesType
                                    };
